@@ -35,7 +35,7 @@ public class VehicleController : MonoBehaviour
 		dumper.GetComponent<Rigidbody> ().isKinematic = false; 
 		dumper.GetComponent<CarController> ().enabled = true;
 		dumper.GetComponent<CarController> ().Default ();
-		dumper.GetComponent<Rotation> ().enabled = true;
+		dumper.GetComponent<ObjectRotation> ().enabled = true;
 	}
 
 	public void ApplyBreaks (bool a)
