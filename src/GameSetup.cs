@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Level controller. It counts down from maxTime, shows one end dialog, and on success pays
-/// cashAmount and unlocks the played level.
+/// cashAmount and unlocks the level after the played one.
 /// </summary>
 public class GameSetup : MonoBehaviour
 {
@@ -173,10 +173,11 @@ public class GameSetup : MonoBehaviour
                 PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + cashAmount);
                 train.GetComponent<AudioSource>().enabled = false;
                 MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
-                // LevelOpen only grows, so replaying an earlier level never lowers it.
-                if (PlayerPrefs.GetInt("LevelOpen") < LevelSelection.levelSeleted)
+                // LevelOpen counts the open levels, so finishing level n opens level n + 1. It only
+                // grows, so replaying an earlier level never lowers it.
+                if (PlayerPrefs.GetInt("LevelOpen") < LevelSelection.levelSeleted + 1)
                 {
-                    PlayerPrefs.SetInt("LevelOpen", LevelSelection.levelSeleted);
+                    PlayerPrefs.SetInt("LevelOpen", LevelSelection.levelSeleted + 1);
                 }
             }
         }

@@ -8,9 +8,9 @@ public class MoveTowards : MonoBehaviour
 	private Transform target;
 	public Transform[] targertArray;
 	/// <summary>
-	/// Static, so all walkers share one waypoint index, and any instance's Start resets it to 0.
+	/// This walker's own waypoint index; Start sets it to 0.
 	/// </summary>
-	private static int pointCount;
+	private int pointCount;
 	public int maxPointCount;
 	private float distance;
 	public bool isMove;

@@ -85,6 +85,7 @@ public class SmoothFollow : MonoBehaviour
 
 	public void ControlSwitch()
 	{
+		switchControl = true;
 	}
 
 	void LateUpdate ()

@@ -100,7 +100,7 @@ public class excavatormovement : MonoBehaviour
 		{
 			dumperArrow.SetActive(true);
 			joystick.SetActive(false);
-			GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+			GameObject.FindWithTag("MainCamera").SendMessageUpwards("ControlSwitch");
 
 
 			GameObject.FindWithTag("MainCamera").GetComponent<VehicleController> ().ChangeCar (); 
