@@ -33,32 +33,34 @@ public static class Scenes
 		return o;
 	}
 
-	// The main camera holds LevelSelection; the tiles, back button and loading screen are its children.
-	public static LevelSelection LevelSelectionScene()
+	// The main camera holds LevelSelection; the tiles "1", "2"..., the back button and the loading
+	// screen are its children.
+	public static LevelSelection LevelSelectionScene(int tiles = 2)
 	{
 		GameObject camera = Make("Main Camera", tag: "MainCamera");
 		camera.transform.position = new Vector3(400, 240, -10);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
 		LevelSelection selection = camera.AddComponent<LevelSelection>();
-		selection.levels = new[] { Button(camera, "1", 200), Button(camera, "2", 400) };
-		foreach (GameObject tile in selection.levels)
+		selection.levels = new GameObject[tiles];
+		for (int i = 0; i < tiles; i++)
 		{
 			// A tile is locked until LevelSelection opens it: no collider, the lock sprite on.
-			tile.GetComponent<BoxCollider>().enabled = false;
-			tile.AddComponent<SpriteRenderer>();
+			selection.levels[i] = Button(camera, (i + 1).ToString(), 120 + 120 * i, 240);
+			selection.levels[i].GetComponent<BoxCollider>().enabled = false;
+			selection.levels[i].AddComponent<SpriteRenderer>();
 		}
-		selection.backBtn = Button(camera, "Back", 60);
+		selection.backBtn = Button(camera, "Back", 60, 420);
 		selection.loading = Make("Loading", false);
 		selection.loading.transform.parent = camera.transform;
 		return selection;
 	}
 
-	static GameObject Button(GameObject camera, string name, float x)
+	static GameObject Button(GameObject camera, string name, float x, float y)
 	{
 		GameObject button = Make(name);
 		button.transform.parent = camera.transform;
-		button.transform.position = new Vector3(x, 240, 0);
+		button.transform.position = new Vector3(x, y, 0);
 		button.transform.localScale = new Vector3(100, 100, 1);
 		button.AddComponent<BoxCollider>();
 		return button;
