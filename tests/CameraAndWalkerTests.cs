@@ -14,9 +14,7 @@ public class SmoothFollowTests
 		follow.cameraSwitchView[0].tag = "train";
 		follow.Dashboard = Scenes.Make("Dashboard", false);
 		GameObject next = Scenes.Make("NextVehicle");
-		Play.Child(next, "Body");
-		GameObject points = Play.Child(next, "CameraPoints");
-		for (int i = 0; i < 3; i++) Play.Child(points, "Point" + i).transform.position = new Vector3(100 + i, 0, 0);
+		Play.CameraPoints(next);
 		follow.targets = new[] { next.transform };
 		return follow;
 	}

@@ -78,9 +78,7 @@ public class ExcavatorTests
 		controller.dumper.AddComponent<Rigidbody>();
 		controller.dumper.AddComponent<CarController>().enabled = false;
 		controller.dumper.AddComponent<ObjectRotation>().enabled = false;
-		Play.Child(controller.dumper, "Body");
-		GameObject points = Play.Child(controller.dumper, "CameraPoints");
-		for (int i = 0; i < 3; i++) Play.Child(points, "Point" + i);
+		Play.CameraPoints(controller.dumper);
 		follow.targets = new[] { controller.dumper.transform };
 		controller.excavator1 = Scenes.Make("Excavator");
 		controller.excavator1.AddComponent<CarController>();

@@ -64,6 +64,15 @@ static class Play
 		return front;
 	}
 
+	// The layout SmoothFollow moves its views to: three camera points, 100, 101 and 102 along x,
+	// under the vehicle's child 1.
+	public static void CameraPoints(GameObject vehicle)
+	{
+		Child(vehicle, "Body");
+		GameObject points = Child(vehicle, "CameraPoints");
+		for (int i = 0; i < 3; i++) Child(points, "Point" + i).transform.position = new Vector3(100 + i, 0, 0);
+	}
+
 	public static void Near(float expected, float actual)
 	{
 		Assert.InRange(actual, expected - 0.05f, expected + 0.05f);
