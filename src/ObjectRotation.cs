@@ -30,7 +30,7 @@ using UnityEngine;
 			
 			if(y==true)
 			{
-			transform.Rotate (transform.rotation.x,speed*Time.deltaTime,transform.rotation.z);
+			transform.Rotate (0,speed*Time.deltaTime,0);
 		    }
 			
 		if(z==true)

@@ -26,6 +26,10 @@ public class ObjectPlacementTests
 		ObjectRotation wheel = Scenes.Make("Wheel").AddComponent<ObjectRotation>();
 		wheel.speed = 90;
 		wheel.y = true;
+		ObjectRotation tilted = Scenes.Make("Tilted").AddComponent<ObjectRotation>();
+		tilted.transform.eulerAngles = new Vector3(20, 0, 0);
+		tilted.speed = 90;
+		tilted.y = true;
 		ObjectRotation bullet = Scenes.Make("Bullet").AddComponent<ObjectRotation>();
 		bullet.speed = 10;
 		bullet.z = true;
@@ -34,6 +38,7 @@ public class ObjectPlacementTests
 		Scenes.Make("Pod").AddComponent<TargetPod>().arrowTarget = target;
 		Engine.Run(0.5f);
 		Play.Near(45, wheel.transform.eulerAngles.y);
+		Play.Near(0, Vector3.Distance((Quaternion.Euler(20, 0, 0) * Quaternion.Euler(0, 45, 0)).eulerAngles, tilted.transform.eulerAngles));
 		Play.Near(250, bullet.transform.eulerAngles.z);
 		Play.Near(90, GameObject.Find("Turret").transform.eulerAngles.y);
 		target.transform.position = new Vector3(0, 0, -10);
