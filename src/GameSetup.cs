@@ -97,9 +97,9 @@ public class GameSetup : MonoBehaviour
         levelText.text = "LEVEL " + LevelSelection.levelSeleted;
         if (pauseActive)
         {
-            foreach (GameObject rr in GamePlayBtn)
+            foreach (GameObject button in GamePlayBtn)
             {
-                rr.SetActive(false);
+                button.SetActive(false);
             }
             carControls.SetActive(false);
             levelDialogue.SetActive(false);
@@ -111,9 +111,9 @@ public class GameSetup : MonoBehaviour
             // isCarFly is set.
             if (!pauseActive && !CarDetection.isCarparked)
             {
-                foreach (GameObject rr in GamePlayBtn)
+                foreach (GameObject button in GamePlayBtn)
                 {
-                    rr.SetActive(true);
+                    button.SetActive(true);
                 }
                 if (!CarGamePlay.isCarFly)
                 {
@@ -213,9 +213,9 @@ public class GameSetup : MonoBehaviour
         timePassed = maxTime;
         Time.timeScale = 1;
         // The listed bodies respond to physics only after play starts.
-        foreach (GameObject r in RigidBodies)
+        foreach (GameObject body in RigidBodies)
         {
-            r.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+            body.gameObject.GetComponent<Rigidbody>().isKinematic = false;
         }
         missionStatementDialogue.SetActive(false);
     }

@@ -52,7 +52,7 @@ public class TrainDetection : MonoBehaviour {
                 Train.transform.parent.GetChild(1).GetComponent<Rigidbody>().isKinematic = true;
                 Train.transform.parent.GetChild(1).GetChild(1).GetComponent<Rigidbody>().isKinematic = true;
                 CanvasControls.SetActive( false);
-                foreach (GameObject gg in escapingObjects) { gg.SetActive(true); }
+                foreach (GameObject escapingObject in escapingObjects) { escapingObject.SetActive(true); }
             }
         }
     }

@@ -7,7 +7,7 @@ public class excavatormovement : MonoBehaviour
     /// <summary>
     /// Indexed by the loaded scene index, so scene 18 or above throws.
     /// </summary>
-    private int[] pictimeCal = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+    private int[] pickTimesPerScene = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 	private bool status;
 	private bool isjoystickup;
 	private float yamount;
@@ -35,7 +35,7 @@ public class excavatormovement : MonoBehaviour
 		if (sandpar) {
 			sandpar.SetActive(false);
 		}
-	    howManyTimesPick = pictimeCal[Application.loadedLevel]; 
+	    howManyTimesPick = pickTimesPerScene[Application.loadedLevel]; 
 		fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;
 		
 		yamount = 0;
