@@ -135,13 +135,13 @@ public class CarGamePlay : MonoBehaviour {
 				currentCarAnimation["flying"].speed = 1;
 				currentCarAnimation.CrossFade("flying");
 
-				currentCar.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+				currentCar.GetComponent<Rigidbody>().isKinematic = true;
 				currentCar.GetComponent<Rigidbody>().useGravity = false;
 
 				StartCoroutine(WingsAnimDelay(currentCarAnimation["flying"].length));
 				foreach(GameObject nitrous in Nitrouses)
 				{
-					nitrous.gameObject.GetComponent<ParticleSystem>().enableEmission = true;
+					nitrous.GetComponent<ParticleSystem>().enableEmission = true;
 				}
 			}
 			else if(!isCarFly)
@@ -160,7 +160,7 @@ public class CarGamePlay : MonoBehaviour {
 
 				foreach(GameObject nitrous in Nitrouses)
 				{
-					nitrous.gameObject.GetComponent<ParticleSystem>().enableEmission = false;
+					nitrous.GetComponent<ParticleSystem>().enableEmission = false;
 				}
 
 				GetComponent<AudioSource>().clip = null;
@@ -181,7 +181,7 @@ public class CarGamePlay : MonoBehaviour {
 		isShifingControl = false;
 		// Only restores physics; gravity stays off after leaving flight until Update re-enables it
 		// for the current car.
-		currentCar.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+		currentCar.GetComponent<Rigidbody>().isKinematic = false;
 	}
 
 

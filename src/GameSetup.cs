@@ -215,7 +215,7 @@ public class GameSetup : MonoBehaviour
         // The listed bodies respond to physics only after play starts.
         foreach (GameObject body in RigidBodies)
         {
-            body.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+            body.GetComponent<Rigidbody>().isKinematic = false;
         }
         missionStatementDialogue.SetActive(false);
     }

@@ -12,6 +12,6 @@ public class LookAtTarget : MonoBehaviour {
 	void Update () {
 
         // Faces target every frame, so target must be assigned.
-        transform.LookAt(target.transform);
+        transform.LookAt(target);
 	}
 }

@@ -37,10 +37,10 @@ public class SmoothFollow : MonoBehaviour
 		}
 		if (switchControl) {
 			// targets[0] must have a child 1 with at least three children of its own.
-			Transform shiftTrain = targets [0].transform;
-			cameraSwitchView [0] = shiftTrain.transform.GetChild (1).GetChild (0);
-			cameraSwitchView [1] = shiftTrain.transform.GetChild (1).GetChild (1);
-			cameraSwitchView [2] = shiftTrain.transform.GetChild (1).GetChild (2);
+			Transform shiftTrain = targets [0];
+			cameraSwitchView [0] = shiftTrain.GetChild (1).GetChild (0);
+			cameraSwitchView [1] = shiftTrain.GetChild (1).GetChild (1);
+			cameraSwitchView [2] = shiftTrain.GetChild (1).GetChild (2);
 		}
 		// target follows the view at index cameraSwitch. It stays unchanged if the index is out of
 		// range.
