@@ -77,7 +77,7 @@ public class GameSetup : MonoBehaviour
         {
             // colorSelection is 1-based, so 1 picks carTextures[0]. Zero or an out-of-range value
             // leaves the material as it was.
-            if ((ColorSelection.colorSelection - 1) == (i))
+            if (ColorSelection.colorSelection - 1 == i)
             {
                 carMaterial.mainTexture = carTextures[i];
             }

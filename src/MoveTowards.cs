@@ -61,15 +61,10 @@ public class MoveTowards : MonoBehaviour
 			Quaternion rotation = Quaternion.LookRotation (target.position - transform.position);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * damping);
 
-			Vector3 moveForward = transform.forward;
-			moveForward *= moveSpeed;
-			moveForward.y -= gravity * Time.deltaTime;
-
 			// Step is capped at moveSpeed * deltaTime and never overshoots, e.g. 5 * 0.02 = 0.1
 			// units per frame.
 			transform.position = Vector3.MoveTowards (transform.position, target.position, moveSpeed * Time.deltaTime);
-			Vector3 relativePos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-			transform.LookAt (relativePos);
+			transform.LookAt (transform.position);
 		}
 	}
 }
